@@ -1,0 +1,67 @@
+using System.Collections;
+using System.ComponentModel;
+
+namespace FSManager.Controls
+{
+    #region 页面样式编辑器
+    /// <summary>
+    /// Design-time drop-down of border styles; the non-exclusive list also accepts typed values.
+    /// </summary>
+    public class BorderStyleControlsConverter : StringConverter
+    {
+        // Methods
+        public BorderStyleControlsConverter()
+        {
+        }
+
+        public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+        {
+            return true;
+        }
+
+        public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+        {
+            ArrayList list1 = new ArrayList();
+            list1.Add("Solid");
+            list1.Add("Dotted");
+            list1.Add("Dashed");
+            return new TypeConverter.StandardValuesCollection(list1);
+        }
+
+        public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
+        {
+            // False lets the designer accept values outside the list.
+            return false;
+        }
+    }
+    
+    /// <summary>
+    /// Design-time drop-down of two named style choices, also non-exclusive.
+    /// </summary>
+    public class StyleControlsConverter : StringConverter
+    {
+        // Methods
+        public StyleControlsConverter()
+        {
+        }
+
+        public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+        {
+            return true;
+        }
+
+        public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+        {
+            ArrayList list1 = new ArrayList();
+            list1.Add("样式1");
+            list1.Add("样式2");
+            return new TypeConverter.StandardValuesCollection(list1);
+        }
+
+        public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
+        {
+            return false;
+        }
+    } 
+    #endregion
+}
