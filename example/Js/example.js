@@ -1,0 +1,2 @@
+// Loaded by the JScript control from /Js/example.js.
+window.exampleScriptLoaded = true;

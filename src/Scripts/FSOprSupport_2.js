@@ -1,0 +1,1 @@
+// Client script embedded by the FSOprSupport_2 control.
