@@ -103,15 +103,15 @@ namespace FSManager.Controls.Tests
         [Fact]
         public void ConvertersOfferNonExclusiveStandardValues()
         {
-            TypeConverter border = new BorderStyleControlsConverter();
-            Assert.True(border.GetStandardValuesSupported(null));
-            Assert.False(border.GetStandardValuesExclusive(null));
-            Assert.Equal(new[] { "Solid", "Dotted", "Dashed" }, border.GetStandardValues(null).Cast<string>());
+            AssertNonExclusiveStandardValues(new BorderStyleControlsConverter(), "Solid", "Dotted", "Dashed");
+            AssertNonExclusiveStandardValues(new StyleControlsConverter(), "样式1", "样式2");
+        }
 
-            TypeConverter style = new StyleControlsConverter();
-            Assert.True(style.GetStandardValuesSupported(null));
-            Assert.False(style.GetStandardValuesExclusive(null));
-            Assert.Equal(new[] { "样式1", "样式2" }, style.GetStandardValues(null).Cast<string>());
+        private static void AssertNonExclusiveStandardValues(TypeConverter converter, params string[] values)
+        {
+            Assert.True(converter.GetStandardValuesSupported(null));
+            Assert.False(converter.GetStandardValuesExclusive(null));
+            Assert.Equal(values, converter.GetStandardValues(null).Cast<string>());
         }
     }
 }
