@@ -91,7 +91,7 @@ namespace FSManager.Controls
             if (!string.IsNullOrEmpty(InnerHTML))
             {
                 output.WriteLine("<div class=\"currLocation\">");
-                // InnerHTML is written raw; InnerText is not encoded either.
+                // InnerHTML is written raw; InnerText is HTML-encoded.
                 output.Write(this.InnerHTML);
                 output.WriteLine("</div>");
             }
@@ -105,7 +105,7 @@ namespace FSManager.Controls
                     {
                         output.WriteLine("<div class=\"currLocation\">");
                         output.WriteLine("<p>"); 
-                        output.WriteLine("    当前位置："+ this.InnerText);
+                        output.WriteLine("    当前位置："+ HttpUtility.HtmlEncode(this.InnerText));
                         output.WriteLine("</p>");
                         output.WriteLine("</div>");
                     }
@@ -113,7 +113,7 @@ namespace FSManager.Controls
                     {
                         output.WriteLine("<div class=\"currLocation\">");
                         output.WriteLine("<div style='padding:5px;padding-top:7px;height:" + Height + ";font-weight:bold;color:#174b73;'>");
-                        output.WriteLine("    当前位置：" + this.InnerText);
+                        output.WriteLine("    当前位置：" + HttpUtility.HtmlEncode(this.InnerText));
                         output.WriteLine("</div>");
                         output.WriteLine("</div>");
                     }
@@ -188,13 +188,12 @@ namespace FSManager.Controls
             }
         }
 
-        [Bindable(true), DefaultValue("0px"), Category("Appearance")]
+        [Bindable(true), DefaultValue("5px"), Category("Appearance")]
         public string MarginBottom
         {
             get
             {
                 object obj = ViewState["MarginBottom"];
-                // The getter falls back to 5px although the declared design-time default is 0px.
                 string s = (obj == null) ? "5px" : obj.ToString();
                 if (!s.ToLower().EndsWith("px"))
                 {
@@ -289,13 +288,12 @@ namespace FSManager.Controls
             }
         }
 
-        [Bindable(true), DefaultValue("27px"), Category("Appearance")]
+        [Bindable(true), DefaultValue("30px"), Category("Appearance")]
         public string HeaderHeight
         {
             get
             {
                 object obj = ViewState["HeaderHeight"];
-                // The getter falls back to 30px, not the declared 27px.
                 string s = (obj == null) ? "30px" : obj.ToString();
                 if (!s.ToLower().EndsWith("px"))
                 {

@@ -179,7 +179,7 @@ namespace FSManager.Controls
                     StringBuilder builder3 = builder2;
                     builder3.AppendLine("<li style='white-space:nowrap;' nowrap><a href=\"" +triplet1.Second.ToString() + "\" onclick=\"javascript:HideMenu(document.getElementById('" +
                             text5 + "'));\" target=\"" +
-                                triplet1.Third.ToString() +
+                                Convert.ToString(triplet1.Third) +
                                 "\">" +
                                 triplet1.First.ToString() +
                                 "</a></li>");
@@ -207,9 +207,10 @@ namespace FSManager.Controls
             string text1 = HttpContext.Current.Server.MapPath(configXmlPath);
 
             ArrayList list1 = null;
-            // The cache key joins module and path, so two NavBars sharing a file but naming
-            // different modules get separate entries.
-            string text2 = moduleName + "_" + configXmlPath;
+            // The cache key joins module and resolved file, so two NavBars sharing a file but
+            // naming different modules, or naming one module in different files, get separate
+            // entries.
+            string text2 = moduleName + "_" + text1;
             if (current1.Cache[text2] != null)
             {
                 return (ArrayList)current1.Cache[text2];
@@ -223,64 +224,70 @@ namespace FSManager.Controls
             XmlTextReader reader1 = new XmlTextReader(text1);
             // A null resolver keeps the reader from fetching external DTDs or entities.
             reader1.XmlResolver = null;
-            reader1.MoveToContent();
-            while (reader1.Read())
+            try
             {
-                string text3 = reader1.Name.ToUpper();
-                if (text3 == string.Empty)
+                reader1.MoveToContent();
+                while (reader1.Read())
                 {
-                    continue;
-                }
-                // Element names are matched case-insensitively; parsing starts only once the
-                // module element has been seen.
-                if (text3 == moduleName.ToUpper() && reader1.NodeType == XmlNodeType.Element)
-                {
-                    flag1 = true;
-                }
-                if (!flag1)
-                {
-                    continue;
-                }
-                if (text3 == "ITEM" && reader1.NodeType == XmlNodeType.Element)
-                {
-                    pair1 = new Pair();
-                    // Attribute names are case-sensitive; an absent one comes back null.
-                    textArray1 = new string[] { reader1.GetAttribute("Title"), reader1.GetAttribute("Icon"), reader1.GetAttribute("HasSubMenu"), reader1.GetAttribute("Location") };
-                    pair1.First = textArray1;
-                }
-                if (text3 == "SUBMENULIST" && reader1.NodeType == XmlNodeType.Element)
-                {
-                    list2 = new ArrayList();
-                }
-                if (text3 == "LINK" && reader1.NodeType == XmlNodeType.Element)
-                {
-                    triplet1 = new Triplet();
-                    triplet1.First = reader1.GetAttribute("Title");
-                    triplet1.Second = reader1.GetAttribute("Url");
-                    triplet1.Third = reader1.GetAttribute("Target");
-                    // LINK elements appearing before any SUBMENULIST in the module are dropped.
-                    if (list2 != null)
+                    string text3 = reader1.Name.ToUpper();
+                    if (text3 == string.Empty)
                     {
-                        list2.Add(triplet1);
+                        continue;
+                    }
+                    // Element names are matched case-insensitively; parsing starts only once the
+                    // module element has been seen.
+                    if (text3 == moduleName.ToUpper() && reader1.NodeType == XmlNodeType.Element)
+                    {
+                        flag1 = true;
+                    }
+                    if (!flag1)
+                    {
+                        continue;
+                    }
+                    if (text3 == "ITEM" && reader1.NodeType == XmlNodeType.Element)
+                    {
+                        pair1 = new Pair();
+                        // Attribute names are case-sensitive; an absent one comes back null.
+                        textArray1 = new string[] { reader1.GetAttribute("Title"), reader1.GetAttribute("Icon"), reader1.GetAttribute("HasSubMenu"), reader1.GetAttribute("Location") };
+                        pair1.First = textArray1;
+                    }
+                    if (text3 == "SUBMENULIST" && reader1.NodeType == XmlNodeType.Element)
+                    {
+                        list2 = new ArrayList();
+                    }
+                    if (text3 == "LINK" && reader1.NodeType == XmlNodeType.Element)
+                    {
+                        triplet1 = new Triplet();
+                        triplet1.First = reader1.GetAttribute("Title");
+                        triplet1.Second = reader1.GetAttribute("Url");
+                        triplet1.Third = reader1.GetAttribute("Target");
+                        // LINK elements appearing before any SUBMENULIST in the module are dropped.
+                        if (list2 != null)
+                        {
+                            list2.Add(triplet1);
+                        }
+                    }
+                    if (text3 == "SUBMENULIST" && reader1.NodeType == XmlNodeType.EndElement && list2 != null)
+                    {
+                        pair1.Second = list2;
+                    }
+                    // An ITEM is added on its end element, or at once when it is a self-closing
+                    // <Item/>.
+                    if (text3 == "ITEM" && (reader1.NodeType == XmlNodeType.EndElement || reader1.IsEmptyElement))
+                    {
+                        list1.Add(pair1);
+                    }
+                    // Stops at the module's closing tag so later modules in the same file are ignored.
+                    if ((text3 == moduleName.ToUpper()) && (reader1.NodeType == XmlNodeType.EndElement))
+                    {
+                        break;
                     }
                 }
-                if (text3 == "SUBMENULIST" && reader1.NodeType == XmlNodeType.EndElement && list2 != null)
-                {
-                    pair1.Second = list2;
-                }
-                // An ITEM is added only on its end element, so a self-closing <Item/> is never
-                // added.
-                if (text3 == "ITEM" && reader1.NodeType == XmlNodeType.EndElement)
-                {
-                    list1.Add(pair1);
-                }
-                // Stops at the module's closing tag so later modules in the same file are ignored.
-                if ((text3 == moduleName.ToUpper()) && (reader1.NodeType == XmlNodeType.EndElement))
-                {
-                    break;
-                }
             }
-            reader1.Close();
+            finally
+            {
+                reader1.Close();
+            }
             // The dependency evicts the entry when the file changes. The cached list is shared, so
             // callers must not modify it.
             current1.Cache.Insert(text2, list1, new System.Web.Caching.CacheDependency(text1));

@@ -52,6 +52,9 @@ namespace FSManager.Controls.Tests
             Assert.Contains("当前位置：Home", html);
             Assert.DoesNotContain("child", html);
 
+            location.InnerText = "A & <B>";
+            Assert.Contains("当前位置：A &amp; &lt;B&gt;", Render(location));
+
             location.InnerText = "";
             html = Render(location);
             Assert.Contains("<div class=\"currLocation\" style='height:20px;'>", html);

@@ -51,6 +51,8 @@ test('the example site serves Default.aspx with the NavBar and every script', { 
     for (const [, title, url] of xml.matchAll(/<Link Title="([^"]*)" Url="([^"]*)"/g)) {
         assert.ok(page.includes(`<a href="${url}"`) && page.includes(`>${title}</a>`), `link ${title}`);
     }
+    const sub = await get(`${base}/Sub/Default.aspx`);
+    assert.ok(sub && sub.includes('<td class="nav_mid">Back</td>'), 'Sub/Default.aspx shows Sub/NavBar.xml');
 
     const scripts = [];
     for (const [, src] of page.matchAll(/<script src="(\/WebResource\.axd\?[^"]*)"/g)) {
