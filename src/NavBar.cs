@@ -24,10 +24,10 @@ namespace FSManager.Controls
             {
                 // A value never set falls back to NavBar.xml, resolved against the current request
                 // path by MapPath.
-                string text1 = (string)this.ViewState["ConfigXmlPath"];
-                if (text1 != null)
+                string path = (string)this.ViewState["ConfigXmlPath"];
+                if (path != null)
                 {
-                    return text1;
+                    return path;
                 }
                 return "NavBar.xml";
             }
@@ -42,10 +42,10 @@ namespace FSManager.Controls
         {
             get
             {
-                string text1 = (string)this.ViewState["Icon_Arrow"];
-                if (text1 != null)
+                string iconArrow = (string)this.ViewState["Icon_Arrow"];
+                if (iconArrow != null)
                 {
-                    return text1;
+                    return iconArrow;
                 }
                 // The default arrow image is built from Theme, so changing Theme moves it unless
                 // Icon_Arrow is set explicitly.
@@ -62,14 +62,14 @@ namespace FSManager.Controls
         {
             get
             {
-                string text1 = (string)this.ViewState["ModuleName"];
+                string moduleName = (string)this.ViewState["ModuleName"];
                 // Reading this throws when unset or empty, so every NavBar must set ModuleName
                 // before it renders.
-                if (string.IsNullOrEmpty(text1))
+                if (string.IsNullOrEmpty(moduleName))
                 {
                     throw new Exception("属性ModuleName不能为空.");
                 }
-                return text1;
+                return moduleName;
             }
             set
             {
@@ -82,10 +82,10 @@ namespace FSManager.Controls
         {
             get
             {
-                string text1 = (string)this.ViewState["Theme"];
-                if (text1 != null)
+                string theme = (string)this.ViewState["Theme"];
+                if (theme != null)
                 {
-                    return text1;
+                    return theme;
                 }
                 return "Default";
             }
@@ -108,93 +108,87 @@ namespace FSManager.Controls
 
         protected override void RenderContents(HtmlTextWriter output)
         {
-            string text1 = string.Empty;
-            string text2 = HttpContext.Current.Request.Url.ToString().ToLower();
+            string pathPrefix = string.Empty;
+            string url = HttpContext.Current.Request.Url.ToString().ToLower();
             // Pages under /fs/upload2/ or /fs/upload3/ sit one folder deeper, so icon and location
             // paths get a "../" prefix; submenu Url values are not prefixed.
-            if ((text2.IndexOf("/fs/upload2/") != -1) || (text2.IndexOf("/fs/upload3/") != -1))
+            if ((url.IndexOf("/fs/upload2/") != -1) || (url.IndexOf("/fs/upload3/") != -1))
             {
-                text1 = "../";
+                pathPrefix = "../";
             }
-            StringBuilder builder1 = new StringBuilder();
-            StringBuilder builder2 = new StringBuilder();
-            builder1.AppendLine("<div id=\"nav\">");
-            builder1.AppendLine("<ul>");
+            StringBuilder navBuilder = new StringBuilder();
+            StringBuilder subMenuBuilder = new StringBuilder();
+            navBuilder.AppendLine("<div id=\"nav\">");
+            navBuilder.AppendLine("<ul>");
             // Each entry is a Pair whose First is {Title, Icon, HasSubMenu, Location} and whose
             // Second is the submenu list or null.
-            ArrayList list1 = this.LoadXml(this.ModuleName,this.ConfigXmlPath);
-            int num2 = list1.Count;
-            for (int num1 = 0; num1 < num2; num1++)
+            ArrayList items = this.LoadXml(this.ModuleName,this.ConfigXmlPath);
+            int itemCount = items.Count;
+            for (int index = 0; index < itemCount; index++)
             {
-                Pair pair1 = (Pair)list1[num1];
-                string[] textArray1 = (string[])pair1.First;
+                Pair item = (Pair)items[index];
+                string[] attributes = (string[])item.First;
                 // Element ids and script arguments are 1-based, so the third item yields ids like
                 // "Mod_nav_table_3".
-                int num3 = num1 + 1;
-                string text3 = text1 + textArray1[1];
-                string text4 = text1 + textArray1[3];
-                StringBuilder builder4 = builder1;
+                int itemNumber = index + 1;
+                string iconUrl = pathPrefix + attributes[1];
+                string location = pathPrefix + attributes[3];
                 // ShowMenu receives the total item count along with this item's index; the script
                 // side presumably uses it to reach the sibling submenus.
-                builder4.Append("<li onmouseover=\"javascript:SetNavMOverState('" + this.ModuleName + "'," + num3 + ");\" " +"onmouseout=\"javascript:SetNavMOutState('" + this.ModuleName + "'," +num3 + ");\" " +"onmousedown=\"javascript:SetNavMDownState('" + this.ModuleName + "'," + num3 + ");\" " +"onmouseup=\"javascript:SetNavMUpState('" + this.ModuleName + "'," + num3 + ");\" " +"onclick=\"javascript:ShowMenu('" + this.ModuleName + "'," +  num2 + ",this,"+ num3 + ",'" +textArray1[2].ToUpper() + "','" +text4 + "');\">");
-                StringBuilder builder5 = builder1;
-                builder5.Append("<table border='0' id=\"" +
-                    this.ModuleName + "_nav_table_" + num3 + "\" cellpadding=\"0\" cellspacing=\"0\" class=\"nav_table_normal\">");
-                builder1.Append("<tr>");      
-                StringBuilder builder6 = builder1;
-                builder6.Append("<td id=\"" +     this.ModuleName + "_nav_left_" + num3 + "\" class=\"nav_left_normal\"></td>");
-                builder1.Append("<td class=\"nav_icon\" style=\"background-image:url(" + text3 + ");\"></td>");
-                builder1.Append("<td class=\"nav_mid\">" + textArray1[0] + "</td>");
+                navBuilder.Append("<li onmouseover=\"javascript:SetNavMOverState('" + this.ModuleName + "'," + itemNumber + ");\" " +"onmouseout=\"javascript:SetNavMOutState('" + this.ModuleName + "'," +itemNumber + ");\" " +"onmousedown=\"javascript:SetNavMDownState('" + this.ModuleName + "'," + itemNumber + ");\" " +"onmouseup=\"javascript:SetNavMUpState('" + this.ModuleName + "'," + itemNumber + ");\" " +"onclick=\"javascript:ShowMenu('" + this.ModuleName + "'," +  itemCount + ",this,"+ itemNumber + ",'" +attributes[2].ToUpper() + "','" +location + "');\">");
+                navBuilder.Append("<table border='0' id=\"" +
+                    this.ModuleName + "_nav_table_" + itemNumber + "\" cellpadding=\"0\" cellspacing=\"0\" class=\"nav_table_normal\">");
+                navBuilder.Append("<tr>");      
+                navBuilder.Append("<td id=\"" +     this.ModuleName + "_nav_left_" + itemNumber + "\" class=\"nav_left_normal\"></td>");
+                navBuilder.Append("<td class=\"nav_icon\" style=\"background-image:url(" + iconUrl + ");\"></td>");
+                navBuilder.Append("<td class=\"nav_mid\">" + attributes[0] + "</td>");
                 // HasSubMenu is compared case-insensitively against "TRUE"; a missing attribute
                 // throws on ToUpper.
-                if (textArray1[2].ToUpper() == "TRUE")
+                if (attributes[2].ToUpper() == "TRUE")
                 {
-                    builder1.Append("<td class=\"nav_arrow\" style=\"background-image:url(" + this.Icon_Arrow + ");\"></td>");
+                    navBuilder.Append("<td class=\"nav_arrow\" style=\"background-image:url(" + this.Icon_Arrow + ");\"></td>");
                 }
-                StringBuilder builder7 = builder1;
-                builder7.Append("<td id=\"" +  this.ModuleName + "_nav_right_" + num3 +"\" class=\"nav_right_normal\"></td>");
-                builder1.Append("</tr>");
-                builder1.Append("</table>");
-                builder1.Append("</li>");
+                navBuilder.Append("<td id=\"" +  this.ModuleName + "_nav_right_" + itemNumber +"\" class=\"nav_right_normal\"></td>");
+                navBuilder.Append("</tr>");
+                navBuilder.Append("</table>");
+                navBuilder.Append("</li>");
                 // Items without a submenu, or whose SUBMENULIST never closed with content, emit no
                 // drop-down div.
-                if (textArray1[2].ToUpper() != "TRUE")
+                if (attributes[2].ToUpper() != "TRUE")
                 {
                     continue;
                 }
-                ArrayList list2 = (ArrayList)pair1.Second;
-                if (list2 == null)
+                ArrayList links = (ArrayList)item.Second;
+                if (links == null)
                 {
                     continue;
                 }
                 // The id "<ModuleName>_submenu<n>" must line up with what ShowMenu looks up for
                 // item n.
-                string text5 = this.ModuleName + "_submenu" + num3;
-                builder2.Append("<div id=\"" + text5 + "\" onmouseout=\"javascript:HideMenu(this);\" onmouseover=\"this.style.display='inline';\" class=\"subMenu\">");
-                builder2.Append("<ul style=\"list-style:none;margin:0px;padding:0px;\">");
-                int num4 = 0;
-                while (num4 < list2.Count)
+                string subMenuId = this.ModuleName + "_submenu" + itemNumber;
+                subMenuBuilder.Append("<div id=\"" + subMenuId + "\" onmouseout=\"javascript:HideMenu(this);\" onmouseover=\"this.style.display='inline';\" class=\"subMenu\">");
+                subMenuBuilder.Append("<ul style=\"list-style:none;margin:0px;padding:0px;\">");
+                int linkIndex = 0;
+                while (linkIndex < links.Count)
                 {
-                    Triplet triplet1 = (Triplet)list2[num4];
-                    StringBuilder builder3 = builder2;
-                    builder3.AppendLine("<li style='white-space:nowrap;' nowrap><a href=\"" +triplet1.Second.ToString() + "\" onclick=\"javascript:HideMenu(document.getElementById('" +
-                            text5 + "'));\" target=\"" +
-                                Convert.ToString(triplet1.Third) +
+                    Triplet link = (Triplet)links[linkIndex];
+                    subMenuBuilder.AppendLine("<li style='white-space:nowrap;' nowrap><a href=\"" +link.Second.ToString() + "\" onclick=\"javascript:HideMenu(document.getElementById('" +
+                            subMenuId + "'));\" target=\"" +
+                                Convert.ToString(link.Third) +
                                 "\">" +
-                                triplet1.First.ToString() +
+                                link.First.ToString() +
                                 "</a></li>");
-                    int num5 = num4;
-                    num4 = num5 + 1;
+                    linkIndex++;
                 }
-                builder2.Append("</ul>");
-                builder2.Append("</div>");
+                subMenuBuilder.Append("</ul>");
+                subMenuBuilder.Append("</div>");
             }
-            builder1.AppendLine("</ul>");
-            builder1.AppendLine("</div>");
-            output.Write(builder1.ToString());
+            navBuilder.AppendLine("</ul>");
+            navBuilder.AppendLine("</div>");
+            output.Write(navBuilder.ToString());
             // Submenu divs are written after the nav list closes, as siblings rather than nested
             // inside the items.
-            output.Write(builder2.ToString());
+            output.Write(subMenuBuilder.ToString());
         }
 
         /// <summary>
@@ -203,82 +197,82 @@ namespace FSManager.Controls
         /// </summary>
         private ArrayList LoadXml(string moduleName, string configXmlPath)
         {
-            HttpContext current1 = HttpContext.Current;
-            string text1 = HttpContext.Current.Server.MapPath(configXmlPath);
+            HttpContext context = HttpContext.Current;
+            string filePath = context.Server.MapPath(configXmlPath);
 
-            ArrayList list1 = null;
+            ArrayList items = null;
             // The cache key joins module and resolved file, so two NavBars sharing a file but
             // naming different modules, or naming one module in different files, get separate
             // entries.
-            string text2 = moduleName + "_" + text1;
-            if (current1.Cache[text2] != null)
+            string cacheKey = moduleName + "_" + filePath;
+            if (context.Cache[cacheKey] != null)
             {
-                return (ArrayList)current1.Cache[text2];
+                return (ArrayList)context.Cache[cacheKey];
             }
-            list1 = new ArrayList();
-            Pair pair1 = null;
-            ArrayList list2 = null;
-            string[] textArray1 = null;
-            Triplet triplet1 = null;
-            bool flag1 = false;
-            XmlTextReader reader1 = new XmlTextReader(text1);
+            items = new ArrayList();
+            Pair item = null;
+            ArrayList links = null;
+            string[] attributes = null;
+            Triplet link = null;
+            bool inModule = false;
+            XmlTextReader reader = new XmlTextReader(filePath);
             // A null resolver keeps the reader from fetching external DTDs or entities.
-            reader1.XmlResolver = null;
+            reader.XmlResolver = null;
             try
             {
-                reader1.MoveToContent();
-                while (reader1.Read())
+                reader.MoveToContent();
+                while (reader.Read())
                 {
-                    string text3 = reader1.Name.ToUpper();
-                    if (text3 == string.Empty)
+                    string name = reader.Name.ToUpper();
+                    if (name == string.Empty)
                     {
                         continue;
                     }
                     // Element names are matched case-insensitively; parsing starts only once the
                     // module element has been seen.
-                    if (text3 == moduleName.ToUpper() && reader1.NodeType == XmlNodeType.Element)
+                    if (name == moduleName.ToUpper() && reader.NodeType == XmlNodeType.Element)
                     {
-                        flag1 = true;
+                        inModule = true;
                     }
-                    if (!flag1)
+                    if (!inModule)
                     {
                         continue;
                     }
-                    if (text3 == "ITEM" && reader1.NodeType == XmlNodeType.Element)
+                    if (name == "ITEM" && reader.NodeType == XmlNodeType.Element)
                     {
-                        pair1 = new Pair();
+                        item = new Pair();
                         // Attribute names are case-sensitive; an absent one comes back null.
-                        textArray1 = new string[] { reader1.GetAttribute("Title"), reader1.GetAttribute("Icon"), reader1.GetAttribute("HasSubMenu"), reader1.GetAttribute("Location") };
-                        pair1.First = textArray1;
+                        attributes = new string[] { reader.GetAttribute("Title"), reader.GetAttribute("Icon"), reader.GetAttribute("HasSubMenu"), reader.GetAttribute("Location") };
+                        item.First = attributes;
                     }
-                    if (text3 == "SUBMENULIST" && reader1.NodeType == XmlNodeType.Element)
+                    if (name == "SUBMENULIST" && reader.NodeType == XmlNodeType.Element)
                     {
-                        list2 = new ArrayList();
+                        links = new ArrayList();
                     }
-                    if (text3 == "LINK" && reader1.NodeType == XmlNodeType.Element)
+                    if (name == "LINK" && reader.NodeType == XmlNodeType.Element)
                     {
-                        triplet1 = new Triplet();
-                        triplet1.First = reader1.GetAttribute("Title");
-                        triplet1.Second = reader1.GetAttribute("Url");
-                        triplet1.Third = reader1.GetAttribute("Target");
+                        link = new Triplet();
+                        link.First = reader.GetAttribute("Title");
+                        link.Second = reader.GetAttribute("Url");
+                        link.Third = reader.GetAttribute("Target");
                         // LINK elements appearing before any SUBMENULIST in the module are dropped.
-                        if (list2 != null)
+                        if (links != null)
                         {
-                            list2.Add(triplet1);
+                            links.Add(link);
                         }
                     }
-                    if (text3 == "SUBMENULIST" && reader1.NodeType == XmlNodeType.EndElement && list2 != null)
+                    if (name == "SUBMENULIST" && reader.NodeType == XmlNodeType.EndElement && links != null)
                     {
-                        pair1.Second = list2;
+                        item.Second = links;
                     }
                     // An ITEM is added on its end element, or at once when it is a self-closing
                     // <Item/>.
-                    if (text3 == "ITEM" && (reader1.NodeType == XmlNodeType.EndElement || reader1.IsEmptyElement))
+                    if (name == "ITEM" && (reader.NodeType == XmlNodeType.EndElement || reader.IsEmptyElement))
                     {
-                        list1.Add(pair1);
+                        items.Add(item);
                     }
                     // Stops at the module's closing tag so later modules in the same file are ignored.
-                    if ((text3 == moduleName.ToUpper()) && (reader1.NodeType == XmlNodeType.EndElement))
+                    if ((name == moduleName.ToUpper()) && (reader.NodeType == XmlNodeType.EndElement))
                     {
                         break;
                     }
@@ -286,12 +280,12 @@ namespace FSManager.Controls
             }
             finally
             {
-                reader1.Close();
+                reader.Close();
             }
             // The dependency evicts the entry when the file changes. The cached list is shared, so
             // callers must not modify it.
-            current1.Cache.Insert(text2, list1, new System.Web.Caching.CacheDependency(text1));
-            return list1;
+            context.Cache.Insert(cacheKey, items, new System.Web.Caching.CacheDependency(filePath));
+            return items;
         }
     }
 }
