@@ -9,7 +9,6 @@ namespace FSManager.Controls
     /// </summary>
     public class BorderStyleControlsConverter : StringConverter
     {
-        // Methods
         public BorderStyleControlsConverter()
         {
         }
@@ -21,11 +20,11 @@ namespace FSManager.Controls
 
         public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            ArrayList list1 = new ArrayList();
-            list1.Add("Solid");
-            list1.Add("Dotted");
-            list1.Add("Dashed");
-            return new TypeConverter.StandardValuesCollection(list1);
+            ArrayList values = new ArrayList();
+            values.Add("Solid");
+            values.Add("Dotted");
+            values.Add("Dashed");
+            return new TypeConverter.StandardValuesCollection(values);
         }
 
         public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
@@ -40,7 +39,6 @@ namespace FSManager.Controls
     /// </summary>
     public class StyleControlsConverter : StringConverter
     {
-        // Methods
         public StyleControlsConverter()
         {
         }
@@ -52,10 +50,10 @@ namespace FSManager.Controls
 
         public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            ArrayList list1 = new ArrayList();
-            list1.Add("样式1");
-            list1.Add("样式2");
-            return new TypeConverter.StandardValuesCollection(list1);
+            ArrayList values = new ArrayList();
+            values.Add("样式1");
+            values.Add("样式2");
+            return new TypeConverter.StandardValuesCollection(values);
         }
 
         public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
